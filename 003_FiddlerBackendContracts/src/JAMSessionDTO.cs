@@ -1,0 +1,6 @@
+namespace FiddlerBackend.Contracts
+{
+    public class JAMSessionDTO
+    {
+    }
+}
