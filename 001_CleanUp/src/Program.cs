@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Runtime.InteropServices;
@@ -196,7 +197,7 @@ namespace CleanUp
 						}
 						else
 						{
-							Log($"Ignoring the '{connectionFullName}' connection as it's no longer using the leaked Fiddler settings! Current settings '{Newtonsoft.Json.JsonConvert.SerializeObject(currentConnectionProxySetting)}', Fiddler Settings: '{Newtonsoft.Json.JsonConvert.SerializeObject(sysProxyInfo.FiddlerSettings)}'");
+							Log($"Ignoring the '{connectionFullName}' connection as it's no longer using the leaked Fiddler settings! Current settings '{JsonConvert.SerializeObject(currentConnectionProxySetting)}', Fiddler Settings: '{JsonConvert.SerializeObject(sysProxyInfo.FiddlerSettings)}'");
 						}
 					}
 					catch (Exception ex)
@@ -250,11 +251,11 @@ namespace CleanUp
 		/// <summary>
 		/// On any other platform the list is empty, so no connections are found.
 		/// </summary>
-		private static System.Collections.Generic.IEnumerable<INetworkConnectionsDetector>
+		private static IEnumerable<INetworkConnectionsDetector>
 			GetCrossPlatformNetworkDetectors()
 		{
-			System.Collections.Generic.List<INetworkConnectionsDetector> detectors =
-				new System.Collections.Generic.List<INetworkConnectionsDetector>();
+			List<INetworkConnectionsDetector> detectors =
+				new List<INetworkConnectionsDetector>();
 			if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
 			{
 				detectors.Add(new WinINetNetworkConnectionsDetector());
