@@ -73,9 +73,9 @@ namespace CleanUp
 			// out.
 			lock (finishCleanUpLock)
 			{
-				//intentionally placed here to avoid launching multiple subprocesses while trying to track SIGTERM and SIGINIT!
+				//intentionally placed here to avoid launching multiple subprocesses while trying to track SIGTERM and SIGINT!
 				EnsureGracefulShutdown();
-				Log($"Start resetting the Proxy!");
+				Log("Start resetting the Proxy!");
 
 				Task task = Task.Run(() => { ResetSystemProxySettings(pathToSystemProxyInfo); });
 				// Waits at most 30 seconds; on timeout the reset task is left running and Main
@@ -118,18 +118,18 @@ namespace CleanUp
                             response.EnsureSuccessStatusCode();
 						}).Wait();
 
-						Log($"Proxy is running");
+						Log("Proxy is running");
 						return true;
 					}
 					catch
 					{
-						Log($"Proxy is not running");
+						Log("Proxy is not running");
 					}
 				}
 			}
 			else
 			{
-				Log($"Proxy info file not found");
+				Log("Proxy info file not found");
 			}
 
 			return false;
@@ -149,7 +149,7 @@ namespace CleanUp
 
 			Console.CancelKeyPress += (_, ea) =>
 			{
-				//SIGINIT
+				//SIGINT
 				Log("SIGINT (Ctrl+C) received");
 				lock (finishCleanUpLock)
 				{
@@ -179,7 +179,6 @@ namespace CleanUp
 				// A null settings object or list throws here, and the outer catch sets exit code
 				// 20 without deleting the file.
 				foreach (var connectionState in sysProxyInfo?.SystemSettingsBeforeFiddler)
-				
 				{
 					var connectionFullName =
 						new NetworkConnectionFullName(connectionState.ConnectionNamespace, connectionState.ConnectionName);
