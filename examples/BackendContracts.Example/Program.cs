@@ -1,5 +1,5 @@
 // Example: one controller action a request shape, each returning as JSON what it bound.
-// Usage: dotnet run --project 003_FiddlerBackendContracts/example -- --urls http://127.0.0.1:5080
+// Usage: dotnet run --project examples/BackendContracts.Example -- --urls http://127.0.0.1:5080
 using FiddlerBackend.Contracts;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Mvc;

@@ -1,5 +1,5 @@
 // Example: converts a settings file of version 0 or 1 up to version 2 and prints it.
-// Usage: dotnet run --project 002_FiddlerWebUiSettingsConversion/example -- <0|1> <settings.json>
+// Usage: dotnet run --project examples/SettingsConversion.Example -- <0|1> <settings.json>
 using System;
 using System.IO;
 using System.Linq;
